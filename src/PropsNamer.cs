@@ -123,7 +123,7 @@ public class PropsNamer : MonoBehaviour {
             }
             if (this.name == "Level3Prop")
             {
-                info = "Complete Cluse";
+                info = "Complete Clue";
             }
             if (this.name == "StaminaProp")
             {
@@ -240,8 +240,7 @@ public class PropsNamer : MonoBehaviour {
         {
             if (this.name == "BlueProp")
             {
-                // This Japanese string ends with a trailing space, unlike the other names.
-                info = "青いグローブ ";
+                info = "青いグローブ";
             }
             if (this.name == "RedProp")
             {
