@@ -212,7 +212,7 @@ namespace UnityEngine
 
         internal bool Live
         {
-            get { return enabled && !destroyed && gameObject.activeSelf && !gameObject.destroyed; }
+            get { return enabled && !destroyed && gameObject.activeSelf; }
         }
     }
 
