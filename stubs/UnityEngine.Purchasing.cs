@@ -96,10 +96,11 @@ namespace UnityEngine.Purchasing
             foreach (string line in File.ReadAllLines(listing))
             {
                 string[] parts = line.Split('|');
-                if (parts.Length == 3 && builder.ids.Contains(parts[0].Trim()))
+                string id = parts[0].Trim();
+                if (parts.Length == 3 && builder.ids.Contains(id))
                 {
                     ProductMetadata metadata = new ProductMetadata { localizedTitle = parts[1].Trim(), localizedPriceString = parts[2].Trim() };
-                    controller.products.byId[parts[0].Trim()] = new Product { metadata = metadata };
+                    controller.products.byId[id] = new Product { metadata = metadata };
                 }
             }
             if (controller.products.byId.Count == 0)
