@@ -127,8 +127,7 @@ public class ProductTimer : MonoBehaviour {
         if (left.Minutes >= 0 && left.Seconds >= 0 && left.Hours >= 0)
         {
             // Above one hour the hours come from TotalHours, so days roll into hours: 3 days 4 h 5
-            // m 6 s shows 76:04:05:06's hours as "76:04:05"; below one hour Hours is 0 and shows
-            // "00".
+            // m 6 s shows as "76:05:06"; below one hour Hours is 0 and shows "00".
             if(left.TotalHours >= 24)
             {
                 GetComponent<Text>().text = Math.Floor(left.TotalHours).ToString("00") + ":" + left.Minutes.ToString("00") + ":" + left.Seconds.ToString("00");
