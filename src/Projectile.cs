@@ -57,12 +57,13 @@ public class Projectile : MonoBehaviour
         sprite.color = spriteColor;
 
         startTime = Time.time;
+        float startFade = fade;
 
-        // The fade always runs from full alpha to zero over fadeOutTime; after 0.25 s with
-        // fadeOutTime 0.5 alpha is 0.5. The loop ends once the lerp clamps at zero.
+        // The fade runs from the starting alpha to zero over fadeOutTime; after 0.25 s with
+        // fadeOutTime 0.5 alpha is half the start. The loop ends once the lerp clamps at zero.
         while (fade > 0f)
         {
-            fade = Mathf.Lerp(1.0f, 0.0f, (Time.time - startTime) / fadeOutTime);
+            fade = Mathf.Lerp(startFade, 0.0f, (Time.time - startTime) / fadeOutTime);
             spriteColor.a = fade;
             sprite.color = spriteColor;
 
