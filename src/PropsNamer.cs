@@ -87,10 +87,10 @@ public class PropsNamer : MonoBehaviour {
         // carry.
         if (GetComponent<Text>().text.Contains("(Grab The Bottle Free)"))
         {
-            string asdasd = GetComponent<Text>().text;
+            string text = GetComponent<Text>().text;
 
-            asdasd = asdasd.Remove(GetComponent<Text>().text.IndexOf("(Grab The Bottle Free)"), "(Grab The Bottle Free)".Length);
-            GetComponent<Text>().text = asdasd;
+            text = text.Remove(GetComponent<Text>().text.IndexOf("(Grab The Bottle Free)"), "(Grab The Bottle Free)".Length);
+            GetComponent<Text>().text = text;
 
         }
     }
