@@ -56,7 +56,6 @@ public class Projectile : MonoBehaviour
         spriteColor.a = fade;
         sprite.color = spriteColor;
 
-        startTime = Time.time;
         float startFade = fade;
 
         // The fade runs from the starting alpha to zero over fadeOutTime; after 0.25 s with
