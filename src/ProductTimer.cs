@@ -14,7 +14,7 @@ public class ProductTimer : MonoBehaviour {
     /// Offer length, 24 hours unless the object name below picks another length; a renamed timer
     /// object keeps this default.
     /// </summary>
-    private TimeSpan erotus2 = new TimeSpan(24, 0, 0);
+    private TimeSpan kesto = new TimeSpan(24, 0, 0);
     // Use this for initialization
     void Awake () {
         // Seeds LetStay with 0 so the checks below have a stored value on first launch.
@@ -31,28 +31,28 @@ public class ProductTimer : MonoBehaviour {
         // Pack5 360h (15 days).
         if (this.name == "Pack1Timer")
         {
-            erotus2 = new TimeSpan(1, 0, 0);
+            kesto = new TimeSpan(1, 0, 0);
         }
         if (this.name == "Pack2Timer")
         {
-            erotus2 = new TimeSpan(24, 0, 0);
+            kesto = new TimeSpan(24, 0, 0);
         }
         if (this.name == "Pack3Timer")
         {
-            erotus2 = new TimeSpan(72, 0, 0);
+            kesto = new TimeSpan(72, 0, 0);
         }
         if (this.name == "Pack4Timer")
         {
-            erotus2 = new TimeSpan(168, 0, 0);
+            kesto = new TimeSpan(168, 0, 0);
         }
         if (this.name == "Pack5Timer")
         {
-            erotus2 = new TimeSpan(360, 0, 0);
+            kesto = new TimeSpan(360, 0, 0);
         }
 
         // Uses local clock time, so changing the device clock moves every window.
         TimeSpan difference = DateTime.Now - aloitusaika;
-        TimeSpan left = erotus2 - difference;
+        TimeSpan left = kesto - difference;
 
         // Expired before the scene showed it: hide the timer at once so it never draws a
         // countdown.
@@ -119,7 +119,7 @@ public class ProductTimer : MonoBehaviour {
     /// </summary>
     void LateUpdate () {
         TimeSpan difference = DateTime.Now - aloitusaika;
-        TimeSpan left = erotus2 - difference;
+        TimeSpan left = kesto - difference;
 
         
         // Once the time is past, the components go negative and the display stays at 00:00:00
